@@ -63,8 +63,8 @@ namespace DrawMethod_QT_Z_NDK_0_S
                         Point[] arr_l = new Point[]{
                             new Point(danboshenduA - USum - DKW2h, DKL, DKH / Cos(LeftAngle) - (USum - tU + gaotou - danboshenduA + DKW2h) * Tan(LeftAngle))
                             , new Point(danboshenduA - USum - DKW2W3h, DKL, -(USum - tU + gaotou - danboshenduA + DKW2W3h ) * Tan(LeftAngle))
-                            , new Point(danboshenduA - USum, DKL, -(USum - tU + gaotou - danboshenduA + DKW2W3h ) * Tan(LeftAngle))
-                            , new Point(danboshenduA - USum, DKL, DKH / Cos(LeftAngle) - (USum - tU + gaotou - danboshenduA + DKW2W3h ) * Tan(LeftAngle))
+                            , new Point(danboshenduA - USum, DKL, -(USum - tU + gaotou - danboshenduA) * Tan(LeftAngle))
+                            , new Point(danboshenduA - USum, DKL, DKH / Cos(LeftAngle) - (USum - tU + gaotou - danboshenduA) * Tan(LeftAngle))
                         };
                         Point[] arr_r = new Point[]{
                             new Point(-DKW1h-DKW2h, 0, DKH / Cos(RightAngle) - (DKW1h - Wh + DKW2h) * Tan(RightAngle))

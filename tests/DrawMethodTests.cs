@@ -38,6 +38,13 @@ public class DrawMethodTests
     }
 
     [Fact]
+    public void BothEndsSlopeAlike()
+    {
+        Point[] v = Draw(new Dictionary<string, string> { ["color"] = "Red" }, Numbers(60, 5)).Vertices;
+        for (int i = 0; i < 4; i++) Assert.Equal(v[i + 4].Z, v[i].Z, 9);
+    }
+
+    [Fact]
     public void ThrowsWithoutColor()
     {
         Assert.Throws<KeyNotFoundException>(() => Draw(new Dictionary<string, string>(), Numbers(90, 0)));
