@@ -52,7 +52,7 @@ namespace DrawMethod_QT_Z_NDK_0_S
                         double tDK = DKL * Tan(PI / 2 - DKWAngle);
                         double tU = danbo_h - tDK;
                         double tDKw1 = DKW1h - tDK;
-                        double USum = tDKw1 + 4;
+                        double USum = tDKw1 + danboshenduA;
                         double x = d["x"];
                         double y = d["y"];
                         double z = d["z"];
