@@ -87,8 +87,7 @@ namespace DrawMethod_QT_Z_NDK_0_S
                         // Rotation happens about the origin before the move, so the bearing does
                         // not shift the insertion point.
                         CCreateObject.ObjectTransform_Z(loft_id, bdAngle);
-                        Point v = default(Point);
-                        CCreateObject.ObjectMove(loft_id, v, new Point(x,y,z));
+                        CCreateObject.ObjectMove(loft_id, default(Point), new Point(x,y,z));
                         foreach (KeyValuePair<string, string> i in s)
                         {
                             Tools.AddXData(loft_id, i.Key, i.Value);
